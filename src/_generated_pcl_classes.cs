@@ -1,7 +1,6 @@
 using System;
 using ProtoBuf;
 using TorlaNex.Social.Models;
-using TorlaNex.Authentication.Client.Models;
 
 namespace TorlaNex.Authentication.Client.Models
 {
